@@ -485,7 +485,7 @@ namespace ZentaLix
             if (File.Exists(fileName))
             {
                 string backup = CreateBackupFileName(fileName);
-                File.Copy(fileName, backup);
+                File.Move(fileName, backup);
             }
 
             // write dictionary

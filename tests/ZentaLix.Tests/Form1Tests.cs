@@ -219,6 +219,45 @@ namespace ZentaLix.Tests
         }
 
         [Fact]
+        public void RemovedWordlistIsGoneAfterSave()
+        {
+            string fileName = MakeZip(null, "rules", "IgnorePrefix: x", "a.words", "a", "b.words", "b");
+            Open(fileName);
+            Select("b.words");
+            using (new Answers(Answers.Click("No"), Answers.Click("Yes")))
+            {
+                ClickButton("_btnRemoveWordlist");
+                Assert.Equal(new[] { "rules", "a.words", "b.words" }, EntryNames);
+                ClickButton("_btnRemoveWordlist");
+            }
+            ClickButton("_btnSave");
+
+            Assert.Equal(new[] { "rules", "a.words" }, EntryNames);
+            Assert.Null(ReadEntry(fileName, "b.words"));
+            Assert.Equal("b", ReadEntry(Path.Combine(_dir, "test.bak"), "b.words"));
+        }
+
+        [Fact]
+        public void RenamedWordlistReplacesOldNameAfterSave()
+        {
+            string fileName = MakeZip(null, "rules", "IgnorePrefix: x", "a.words", "a", "b.words", "b");
+            Open(fileName);
+            Select("b.words");
+            using (var answers = new Answers(Answers.Enter("a.words"), Answers.Click("OK"), Answers.Enter("c.words")))
+            {
+                ClickButton("_btnRenameWordlist");
+                Assert.Equal(new[] { "This name is already in use, please try a different one." }, answers.Messages);
+                ClickButton("_btnRenameWordlist");
+            }
+            Assert.Equal("c.words", Entries.SelectedItem);
+            ClickButton("_btnSave");
+
+            Assert.Equal(new[] { "rules", "a.words", "c.words" }, EntryNames);
+            Assert.Null(ReadEntry(fileName, "b.words"));
+            Assert.Equal("b\n", ReadEntry(fileName, "c.words"));
+        }
+
+        [Fact]
         public void EditsAreKeptWhenSwitchingLists()
         {
             Open(MakeZip(null, "rules", "IgnorePrefix: x", "a.words", "a", "b.words", "b"));
