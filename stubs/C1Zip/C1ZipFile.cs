@@ -48,36 +48,16 @@ namespace C1.C1Zip
 
         internal ZipFile Open()
         {
-            var zip = new ZipFile(_fileName);
-            if (!string.IsNullOrEmpty(Password))
-            {
-                zip.Password = Password;
-            }
-            return zip;
+            return new ZipFile(_fileName) { Password = Password };
         }
 
-        internal void Write(string entryName, byte[] data, bool compress)
+        internal void Write(string entryName, IStaticDataSource data, bool compress)
         {
             using (var zip = File.Exists(_fileName) ? new ZipFile(_fileName) : ZipFile.Create(_fileName))
             {
                 zip.BeginUpdate();
-                zip.Add(new DataSource(data), entryName, compress ? CompressionMethod.Deflated : CompressionMethod.Stored);
+                zip.Add(data, entryName, compress ? CompressionMethod.Deflated : CompressionMethod.Stored);
                 zip.CommitUpdate();
-            }
-        }
-
-        private class DataSource : IStaticDataSource
-        {
-            private readonly byte[] _data;
-
-            public DataSource(byte[] data)
-            {
-                _data = data;
-            }
-
-            public Stream GetSource()
-            {
-                return new MemoryStream(_data);
             }
         }
     }
@@ -121,12 +101,11 @@ namespace C1.C1Zip
             return GetEnumerator();
         }
 
-        private class EntryWriter : MemoryStream
+        private class EntryWriter : MemoryStream, IStaticDataSource
         {
             private readonly C1ZipFile _owner;
             private readonly string _entryName;
             private readonly bool _compress;
-            private bool _written;
 
             public EntryWriter(C1ZipFile owner, string entryName, bool compress)
             {
@@ -135,12 +114,16 @@ namespace C1.C1Zip
                 _compress = compress;
             }
 
+            public Stream GetSource()
+            {
+                return new MemoryStream(ToArray());
+            }
+
             protected override void Dispose(bool disposing)
             {
-                if (disposing && !_written)
+                if (disposing)
                 {
-                    _written = true;
-                    _owner.Write(_entryName, ToArray(), _compress);
+                    _owner.Write(_entryName, this, _compress);
                 }
                 base.Dispose(disposing);
             }
