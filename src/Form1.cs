@@ -65,6 +65,14 @@ namespace ZentaLix
 
         private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
+            // Edits to the shown list are stored back first, because Add and Rename rebuild the
+            // list box, which would drop them.
+            string lastEntry = _listEntries.Tag as string;
+            if (lastEntry != null && _entries.ContainsKey(lastEntry))
+            {
+                _entries[lastEntry] = _txtWords.Text;
+            }
+
             if (e.ClickedItem == _btnOpen)
             {
                 OpenDictionary();
@@ -265,6 +273,7 @@ namespace ZentaLix
 
             // create dictionary
             _entries.Clear();
+            _password = String.Empty;
             _entries["rules"] = "IgnorePrefix: l'\r\nIgnoreSuffix: 's";
             _entries["main.words"] = NEW_WORDLIST;
             UpdateWordLists();
@@ -362,7 +371,7 @@ namespace ZentaLix
             C1ZipFile zip = new C1ZipFile(fileName);
 
             // check password
-            _password = String.Empty;
+            string password = String.Empty;
             // The user is prompted once for each encrypted entry. Cancelling any of these prompts
             // abandons the load.
             foreach (C1ZipEntry file in zip.Entries)
@@ -375,11 +384,11 @@ namespace ZentaLix
                         {
                             return null;
                         }
-                        _password = zip.Password = dlg.Password;
+                        password = zip.Password = dlg.Password;
                     }
                 }
             }
-            _btnPassword.Checked = !String.IsNullOrEmpty(_password);
+            _btnPassword.Checked = !String.IsNullOrEmpty(password);
 
             // read entries
             int count = 0;
@@ -426,6 +435,13 @@ namespace ZentaLix
                 }
             }
             Console.WriteLine("{0} words read", count);
+
+            // The password is kept only when the file loads, so a failed open leaves the current
+            // dictionary's password for its next save.
+            if (entries.Count > 0)
+            {
+                _password = password;
+            }
 
             // done
             return entries.Count > 0 ? entries : null;
@@ -490,6 +506,7 @@ namespace ZentaLix
 
             // write dictionary
             C1ZipFile zip = new C1ZipFile(fileName);
+            zip.Password = _password;
             foreach (string key in _entries.Keys)
             {
                 using (Stream stream = zip.Entries.OpenWriter(key, true))

@@ -25,7 +25,7 @@ namespace C1.C1Zip
         }
 
         /// <summary>
-        /// The password that encrypted entries are read with.
+        /// The password that encrypted entries are read with and new entries are encrypted with.
         /// </summary>
         public string Password { get; set; }
 
@@ -55,6 +55,7 @@ namespace C1.C1Zip
         {
             using (var zip = File.Exists(_fileName) ? new ZipFile(_fileName) : ZipFile.Create(_fileName))
             {
+                zip.Password = Password;
                 zip.BeginUpdate();
                 zip.Add(data, entryName, compress ? CompressionMethod.Deflated : CompressionMethod.Stored);
                 zip.CommitUpdate();

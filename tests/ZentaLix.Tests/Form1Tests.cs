@@ -85,9 +85,9 @@ namespace ZentaLix.Tests
             return fileName;
         }
 
-        private static string ReadEntry(string fileName, string entryName)
+        private static string ReadEntry(string fileName, string entryName, string password = null)
         {
-            using (var zip = new ZipFile(fileName))
+            using (var zip = new ZipFile(fileName) { Password = password })
             {
                 var entry = zip.GetEntry(entryName);
                 if (entry == null)
@@ -178,14 +178,21 @@ namespace ZentaLix.Tests
         public void OpenEncryptedAsksPasswordForEachEntry()
         {
             string fileName = MakeZip("secret", "rules", "IgnorePrefix: x", "main.words", "walk ed");
-            using (new Answers(Answers.Enter(fileName), Answers.Enter("secret"), Answers.Enter("secret")))
+            using (new Answers(Answers.Enter(fileName), Answers.Enter("secret"), Answers.Enter("secret"),
+                Answers.Enter("wrong"), Answers.Enter("wrong"), Answers.Click("OK")))
             {
                 ClickButton("_btnOpen");
+                Assert.False(_form.OpenDictionary(fileName));
             }
 
             Assert.Equal(new[] { "rules", "main.words" }, EntryNames);
             Select("main.words");
             Assert.Equal(new[] { "walk", "walked" }, WordLines);
+
+            // Saving keeps the password that opened the file, not the one that failed.
+            Assert.True(_form.SaveDictionary(fileName));
+            Assert.Throws<ZipException>(() => ReadEntry(fileName, "main.words"));
+            Assert.Equal("walk ed\n", ReadEntry(fileName, "main.words", "secret"));
         }
 
         [Fact]
@@ -209,6 +216,7 @@ namespace ZentaLix.Tests
         public void AddWordlistTakesFirstFreeName()
         {
             Open(MakeZip(null, "rules", "IgnorePrefix: x"));
+            Words.Text = "IgnorePrefix: y";
             ClickButton("_btnAddWordlist");
             ClickButton("_btnAddWordlist");
             ClickButton("_btnAddWordlist");
@@ -216,6 +224,8 @@ namespace ZentaLix.Tests
             Assert.Equal(new[] { "rules", "main.words", "list1.words", "list2.words" }, EntryNames);
             Assert.Equal("list2.words", Entries.SelectedItem);
             Assert.Equal(new[] { "word1", "word2", "word3" }, WordLines);
+            Select("rules");
+            Assert.Equal("IgnorePrefix: y", Words.Text);
         }
 
         [Fact]
@@ -243,6 +253,7 @@ namespace ZentaLix.Tests
             string fileName = MakeZip(null, "rules", "IgnorePrefix: x", "a.words", "a", "b.words", "b");
             Open(fileName);
             Select("b.words");
+            Words.Text = "b\r\nbee";
             using (var answers = new Answers(Answers.Enter("a.words"), Answers.Click("OK"), Answers.Enter("c.words")))
             {
                 ClickButton("_btnRenameWordlist");
@@ -254,7 +265,7 @@ namespace ZentaLix.Tests
 
             Assert.Equal(new[] { "rules", "a.words", "c.words" }, EntryNames);
             Assert.Null(ReadEntry(fileName, "b.words"));
-            Assert.Equal("b\n", ReadEntry(fileName, "c.words"));
+            Assert.Equal("b\nbee\n", ReadEntry(fileName, "c.words"));
         }
 
         [Fact]
