@@ -176,7 +176,7 @@ namespace ZentaLix
             return name;
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void _txtWords_TextChanged(object sender, EventArgs e)
         {
             _dirty = true;
             _lblLines.Text = String.Empty;
@@ -892,7 +892,7 @@ namespace ZentaLix
             this._txtWords.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this._txtWords.Size = new System.Drawing.Size(444, 328);
             this._txtWords.TabIndex = 0;
-            this._txtWords.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this._txtWords.TextChanged += new System.EventHandler(this._txtWords_TextChanged);
             // 
             // Form1
             // 
