@@ -164,9 +164,9 @@ namespace ZentaLix
             string name = "main.words";
             if (_entries.ContainsKey(name))
             {
-                for (int iu = 1; /*forever*/ ; iu++)
+                for (int i = 1; /*forever*/ ; i++)
                 {
-                    name = String.Format("list{0}.words", iu);
+                    name = String.Format("list{0}.words", i);
                     if (!_entries.ContainsKey(name))
                     {
                         return name;
@@ -410,12 +410,12 @@ namespace ZentaLix
                             // and walking, one per line. Consecutive separators give empty
                             // suffixes that repeat the base word, and saving drops these as
                             // duplicates.
-                            string[] args = line.Split(new[] { '\t', ' ' });
-                            sb.AppendLine(args[0]);
+                            string[] parts = line.Split(new[] { '\t', ' ' });
+                            sb.AppendLine(parts[0]);
                             count++;
-                            for (int ia = 1; ia < args.Length; ia++)
+                            for (int i = 1; i < parts.Length; i++)
                             {
-                                sb.AppendLine(args[0] + args[ia]);
+                                sb.AppendLine(parts[0] + parts[i]);
                                 count++;
                             }
                             line = sr.ReadLine();
