@@ -21,7 +21,6 @@ namespace ZentaLix
     {
         private const string NEW_WORDLIST = "word1\r\nword2\r\nword3";
 
-        private string _appCaption   = String.Empty;
         private string _fileName     = String.Empty;
         private string _password     = String.Empty;
         /// <summary>
@@ -226,7 +225,6 @@ namespace ZentaLix
         {
             if (_dirty)
             {
-                string caption = _appCaption;
                 string msg = "The dictionary has been modified.\r\nDo you want to save the changes?";
                 DialogResult rc = MessageBox.Show(msg, "Save Changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 switch (rc)
